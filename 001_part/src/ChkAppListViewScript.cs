@@ -2,6 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class ChkAppListViewScript : MonoBehaviour {
+    public GameObject AdcropsBtn;
 
     public ChkAppListViewScript()
     {

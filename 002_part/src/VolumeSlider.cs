@@ -9,11 +9,11 @@ public class VolumeSlider : MonoBehaviour {
 		float volume = 1;
 		switch (VolumeType) {
 		case "BGM":
-			volume = DataManager.Instance ().gameState.SoundVolume [(int)AudioManager.SoundType.BGM];
+			volume = DataManager.Instance ().gameState.SoundVolume [GameState.BGMVolume];
 			break;
 		case "SE":
 		default:
-			volume = DataManager.Instance ().gameState.SoundVolume [(int)AudioManager.SoundType.SE];
+			volume = DataManager.Instance ().gameState.SoundVolume [GameState.SEVolume];
 			break;
 		}
 		SetVolume (volume);

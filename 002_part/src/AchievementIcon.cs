@@ -16,6 +16,7 @@ public class AchievementIcon : MonoBehaviour {
 	}
 	public void OnIconTap(){
 		if (parent != null) {
+			parent.OnTapAchievement (ID);
 		}
 	}
 }

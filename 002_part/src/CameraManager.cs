@@ -5,6 +5,7 @@ public class CameraManager : MonoBehaviour {
 	public Rect GameRect = new Rect(0, 0, 640, 1136);
 	// Use this for initialization
 	void Awake () {
+		setCameraViewPort ();
 	}
 
 	//常に縦横比を保持

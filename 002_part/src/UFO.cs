@@ -49,7 +49,7 @@ public class UFO : MonoBehaviour {
 	public long GetUFOVoltage(){
 		var JapanVoltage = DataManager.Instance ().gameState.JapanVoltage;
 		int rank = 0;
-		for (rank = 0; rank < 10; rank++) {
+		for (rank = 0; rank < 9; rank++) {
 			if (JapanVoltage < DefineSupport.UFOStage [rank]) {
 				break;
 			}

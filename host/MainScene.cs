@@ -40,10 +40,8 @@ public static class MainScene
 			h.voltageText = Add<VoltageTextRadial>("HeroVoltageText", radial =>
 				radial.voltageTexts = Enumerable.Range(0, 5).Select(i => NewVoltageText("HeroVoltageText" + i)).ToArray());
 		});
-		var adcropsBtn = Add<Button>("AdcropsBtn").gameObject;
-		adcropsBtn.SetActive(false);
-		var evilUFO = Add<Evil_UFO>("Evil_UFO", ufo => ufo.animator = ufo.gameObject.AddComponent<Animator>());
-		evilUFO.gameObject.SetActive(false);
+		var adcropsBtn = Add<Button>("AdcropsBtn", active: false).gameObject;
+		var evilUFO = Add<Evil_UFO>("Evil_UFO", ufo => ufo.animator = ufo.gameObject.AddComponent<Animator>(), active: false);
 
 		gameManager.dataManager = dataManager;
 		dataManager.gameState = gameState;
@@ -100,11 +98,7 @@ public static class MainScene
 			m.Ending_Pop_Support = New("Ending_Pop_Support", false);
 			m.SkyCanvas = New("SkyCanvas");
 			m.HinderPanel = New("HinderPanel", false);
-			m.SupportImage = new[] { "EndingSprinter", "EndingMonster" }.Select(name => {
-				var image = Add<ParticleSystem>(name).gameObject;
-				image.SetActive(false);
-				return image;
-			}).ToArray();
+			m.SupportImage = new[] { "EndingSprinter", "EndingMonster" }.Select(name => Add<ParticleSystem>(name, active: false).gameObject).ToArray();
 		});
 		gameManager.gaManager = Add<GAManager>("GAManager", m => m.ga = Add<GoogleAnalyticsV3>("GoogleAnalytics"));
 
@@ -141,10 +135,7 @@ public static class MainScene
 		AbstractMenu[] stage1 = {
 			Add<MainMenu>("MainMenu", menu => menu.AdcropsBtn = adcropsBtn),
 			Add<SupportSetMenu>("SupportSetMenu", menu =>
-				menu.SupportBtns = Many<SupportBtn>("SupportBtn", 9, (button, i) => {
-					button.BusyImage = Add<Image>("SupportBtn" + i + "Busy");
-					button.BusyImage.gameObject.SetActive(false);
-				})),
+				menu.SupportBtns = Many<SupportBtn>("SupportBtn", 9, (button, i) => button.BusyImage = Add<Image>("SupportBtn" + i + "Busy", active: false))),
 		};
 		AchievementMenu achievementMenu = null;
 		AbstractMenu[] stage2 = {
@@ -228,9 +219,9 @@ public static class MainScene
 		return gameObject;
 	}
 
-	static T Add<T>(string name, Action<T> wire = null) where T : Component, new()
+	static T Add<T>(string name, Action<T> wire = null, bool active = true) where T : Component, new()
 	{
-		var component = new GameObject(name).AddComponent<T>();
+		var component = New(name, active).AddComponent<T>();
 		wire?.Invoke(component);
 		return component;
 	}

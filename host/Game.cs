@@ -82,7 +82,7 @@ public static class Game
 		return true;
 	}
 
-	// The object's components, a public field a line; a Text by its text, a script that a field holds by its own fields.
+	// The object's components, a public field a line; a Text by its text, a script that a field holds by its own fields, a sprite or a sound by its name.
 	public static string Print(GameObject gameObject)
 	{
 		var lines = new List<string> { Name(gameObject) };
@@ -121,6 +121,8 @@ public static class Game
 			return Name(script.gameObject) + " {" + string.Join(", ", Members(script).Select(m => m.Key + "=" + Show(m.Value, 1))) + "}";
 		case Component component:
 			return Name(component.gameObject);
+		case UnityEngine.Object asset:
+			return asset.name;
 		case IEnumerable list:
 			var items = list.Cast<object>().Select(item => Show(item, depth)).ToList();
 			return items.Any(item => item.EndsWith("}")) ? string.Concat(items.Select(item => "\n      " + item)) : "[" + string.Join(", ", items) + "]";

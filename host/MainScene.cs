@@ -61,7 +61,7 @@ public static class MainScene
 			m.Congratulations = New("Congratulations", false);
 		});
 		gameManager.menuManager = NewMenuManager(adcropsBtn);
-		gameManager.cameraManager = Add<CameraManager>("CameraManager", m => m.MainCamera = Add<Camera>("Main Camera"));
+		gameManager.cameraManager = Add<CameraManager>("CameraManager", m => m.MainCamera = Add<Camera>("MainCamera"));
 		gameManager.infoManager = Add<InfoManager>("InfoManager", m => {
 			m.text = Add<Text>("InfoText");
 			m.TextrRectTransform = (RectTransform)m.text.transform;

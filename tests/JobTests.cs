@@ -316,7 +316,7 @@ public class JobTests
 		Screen.height = 1024;
 		try {
 			using var play = new Play();
-			var rect = play.Get<Camera>("Main Camera").rect;
+			var rect = play.Get<Camera>("MainCamera").rect;
 			Assert.Equal(0.7512f, rect.width, 3);
 			Assert.Equal((1 - rect.width) / 2, rect.x, 3);
 		} finally {

@@ -268,8 +268,10 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 640;
-		public static int height { get; set; } = 1136;
+		// 640x1136 unless UNITY_SCREEN gives another WIDTHxHEIGHT.
+		static readonly string[] size = (Environment.GetEnvironmentVariable("UNITY_SCREEN") ?? "640x1136").Split('x');
+		public static int width { get; set; } = int.Parse(size[0]);
+		public static int height { get; set; } = int.Parse(size[1]);
 	}
 
 	public class WWW

@@ -44,6 +44,10 @@ public class JobTests
 		Assert.Equal("000000000025000", string.Concat(digits.Reverse()));
 		Assert.True(play.Active("AreaEnergy0Light"));
 		Assert.False(play.Active("AreaEnergy1Light"));
+		var digit = play.Get<RollNumber>("RollNumber14");
+		digit.SetNumber(7);
+		play.Run("wait 0.6");
+		Assert.Equal(7, digit.currentNumber);
 	}
 
 	[Fact]
@@ -207,6 +211,8 @@ public class JobTests
 	public void J14_TheVolumeSliderSetsTheVolumeAndItIsKept()
 	{
 		using var play = new Play();
+		play.Run("send MenuManager OnMenuOpenBtnTap");
+		Assert.Single(play.Output.Split('\n'), line => line == "Sound AudioSE: Decision");
 		play.Run("send BGM SetVolume 0.25", "send BGM OnChangeSlider");
 		Assert.Equal(0.25f, play.Get<AudioSource>("AudioBGM").volume);
 		Assert.Equal(0.25f, play.State.SoundVolume[GameState.BGMVolume]);

@@ -43,6 +43,10 @@ public class AdMobManager : MonoBehaviour
 			bannerView.Hide();
 			bannerView.Destroy();
 		}
+		if (interstitial != null) {
+			interstitial.AdClosed -= RefreshInterstitial;
+			interstitial.Destroy ();
+		}
 	}
 
 	public void ReceiveEvent(EHEvent ehEvent)

@@ -81,7 +81,7 @@ public class RollNumber : MonoBehaviour
     }
     public void SetNumber(int nextNumber)
     {
-        if (currentState == RollingState.Stop)
+        if (currentState != RollingState.Stop)
             return;
 
         int point = nextNumber;

@@ -109,7 +109,6 @@ public class SoundManager : MonoBehaviour {
                 audioSE.PlayOneShot(SEs[(int)soundID]);
                 break;
         }
-        audioSE.PlayOneShot(SEs[(int)soundID]);
     }
     
     //SE再生時のバッティングしないための音種情報

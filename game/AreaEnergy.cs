@@ -35,7 +35,7 @@ public class AreaEnergy : MonoBehaviour
 		isFinished = false;
 		particle.GetComponent<Renderer> ().sortingOrder = -89;
 
-		EnergyMax = DefineAchievement.AchievmentReleasVoltage [3] * DefineAchievement.Personality[id, 0];
+		EnergyMax = DefineAchievement.AchievmentReleasVoltage [(int)AchievementID.Scholar] * DefineAchievement.Personality[id, 0];
 
 		LightBG.gameObject.SetActive(false);
 

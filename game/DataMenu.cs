@@ -62,7 +62,7 @@ public class DataMenu : AbstractMenu {
 		var SupportStage = DataManager.Instance().gameState.SupportStage;
 		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalScore.ToString () + PreFix[0];
 		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalHeroTapNum.ToString () + PreFix[1];
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.RoundPlayTime[0].ToString () + "時間"+DataManager.Instance().gameState.RoundPlayTime[1].ToString () + PreFix[2];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.RoundPlayTime[Hour].ToString () + "時間"+DataManager.Instance().gameState.RoundPlayTime[Minute].ToString () + PreFix[2];
 
 		DataLines [i++].DataText.text = DataManager.Instance().gameState.HeroScore.ToString () + PreFix[0];
 		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[0].TotalVoltage.ToString () + PreFix[0];
@@ -77,8 +77,8 @@ public class DataMenu : AbstractMenu {
 		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalUFOTapNum.ToString () + PreFix[1];
 		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalPowerTapNum.ToString () + PreFix[1];
 		DataLines [i++].DataText.text = DataManager.Instance().gameState.Round.ToString () + PreFix[1];
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalPlayTime[0].ToString () + "時間" +DataManager.Instance().gameState.TotalPlayTime[1].ToString () + PreFix[2];
-        DataLines[i++].DataText.text = DataManager.Instance().gameState.BestPlayTime[0] + "時間" + DataManager.Instance().gameState.BestPlayTime[1].ToString () + PreFix[2];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalPlayTime[Hour].ToString () + "時間" +DataManager.Instance().gameState.TotalPlayTime[Minute].ToString () + PreFix[2];
+        DataLines[i++].DataText.text = DataManager.Instance().gameState.BestPlayTime[Hour] + "時間" + DataManager.Instance().gameState.BestPlayTime[Minute].ToString () + PreFix[2];
 
 
 

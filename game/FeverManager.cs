@@ -16,7 +16,7 @@ public class FeverManager : MonoBehaviour {
     public void StartFever()
     {
         FeverImage.SetActive(true);
-        EndTime = 6F;
+        EndTime = UFOTime;
         FeverAnm.speed = 1;
     }
 

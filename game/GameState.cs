@@ -308,14 +308,14 @@ public class GameState : MonoBehaviour {
             if (DefineAchievement.AchievmentReleasVoltage[personalityIndex] * DefineAchievement.Personality[baseIndex, 0] < JapanVoltage)
             {
                 JapanStage++;
-                if (personalityIndex != 3 && DefineAchievement.AchievmentReleasVoltage[personalityIndex + 1] * DefineAchievement.Personality[baseIndex, 0] < JapanVoltage)
+                if (personalityIndex != (int)AchievementID.Scholar && DefineAchievement.AchievmentReleasVoltage[personalityIndex + 1] * DefineAchievement.Personality[baseIndex, 0] < JapanVoltage)
                 {
                     checkVoltage();
                 }
                 int lightvalue = (int)(((float)JapanStage / 36f) * 100);
                 GameManager.Instance().AddEvent(new EHEvent(DataName, "SetInfoText", "日本の" + lightvalue.ToString() + "%を明るくしました！"));
                 
-                if (Round == 0 && personalityIndex == 3)//実績解放演出
+                if (Round == 0 && personalityIndex == (int)AchievementID.Scholar)//実績解放演出
                 {
                     GameManager.Instance().AddEvent(new EHEvent(DataName, "GetAchievement", baseIndex.ToString()));
                 }

@@ -192,7 +192,7 @@ public class SupportArea : MonoBehaviour {
 
 	private void ReturnCharacterSet()
 	{
-		long time = (System.DateTime.Now.Ticks - LoadTime)/10000000;
+		long time = (System.DateTime.Now.Ticks - LoadTime)/System.TimeSpan.TicksPerSecond;
 
 		if (life >= time) {
 			life -= time;
@@ -207,7 +207,7 @@ public class SupportArea : MonoBehaviour {
 		SupportState supportState = gameManager.supportManager.GetState (characterId);
 		SetCharacter_Return (supportState);
 
-		int count = (int)(time/3F);
+		int count = (int)(time/interval);
 
 		EHEvent ehEvent = new EHEvent ("Support"+characterId, "ReturnGenerate", voltage.ToString() + "," +  count.ToString());
 		GameManager.Instance().AddEvent(ehEvent);

@@ -25,7 +25,7 @@ public class SupportDetailMenu : AbstractMenu {
 	}
 	public void OnTapBtnLevelUP () {
 		var supportData = DataManager.Instance().supportManager.SupportStates[SupportID];
-		if (supportData.Level <= 10) {
+		if (supportData.Level <= DefineSupport.LevelMax) {
 			if (DataManager.Instance ().PayVoltage (supportData.EXP)) {
 				GameManager.Instance ().AddEvent (new EHEvent ("SupportDetailMenu", "SupportLevelUp", SupportID.ToString())); 
 			}
@@ -40,12 +40,12 @@ public class SupportDetailMenu : AbstractMenu {
 		VoltageText.text = "発電量:"+supportData.Voltage+"W";
 		LifeText.text = "活動時間:"+supportData.Life+"秒";
 		EXPText.text = "次のレベルまで:" + supportData.EXP+"W";
-		if (supportData.Level == 10) {
+		if (supportData.Level == DefineSupport.LevelMax) {
 			EXPText.text = "NEXTレベル:MAX";
 		} 
 		InfoText.text = "\n" + DefineSupport.SupportInfoText[SupportID];
 		var JapanVoltage = DataManager.Instance().gameState.JapanVoltage;
-		if (supportData.EXP > JapanVoltage  || supportData.Level >= 10) {
+		if (supportData.EXP > JapanVoltage  || supportData.Level >= DefineSupport.LevelMax) {
 			LevelUpButton.interactable = false;
 		} else {
 			LevelUpButton.interactable = true;

@@ -14,7 +14,7 @@ public class SupportSetMenu : AbstractMenu {
 	}
 
 	public override void setUpMenu(MenuManager menuData){
-		isBusy = new bool[9];
+		isBusy = new bool[IconNum];
 		for (int i = 0; i < 4; i++) {
 			int id = DataManager.Instance ().supportManager.SupportAreas [i].characterId;
 			if (id >= 1 && id < IconNum) {

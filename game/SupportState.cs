@@ -56,7 +56,7 @@ public class SupportState : MonoBehaviour {
 
 	public void LevelUp()
 	{
-		if (Level >= 10) {
+		if (Level >= DefineSupport.LevelMax) {
 			return;
 		}
 

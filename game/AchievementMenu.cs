@@ -24,7 +24,6 @@ public class AchievementMenu : AbstractMenu {
 			japanStage = 36;
 		}
 		var worldStage = Mathf.FloorToInt (japanStage / 4);
-		var areaStage = japanStage % 4;
 		var percent = (int)((japanStage / 36f) * 100);
 		PercentText.text = percent.ToString ()+"%";
 

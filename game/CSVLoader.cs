@@ -9,8 +9,7 @@ public class CSVLoader  {
 
 	//メッセージのCSVをロードしてくる
 	public static string[] LoadMessage(string Root){
-        string[] lines = getCSVLines(MessageRootPath + Root);
-		return lines;
+		return getCSVLines(MessageRootPath + Root);
 	}
 	
 	//Resources直下たどってCSVのTextDataをString化して1行ずつ配列に格納する

@@ -312,7 +312,7 @@ public class GameState : MonoBehaviour {
                 {
                     checkVoltage();
                 }
-                int lightvalue = (int)(((float)JapanStage / 36f) * 100);
+                int lightvalue = (int)((JapanStage / 36f) * 100);
                 GameManager.Instance().AddEvent(new EHEvent(DataName, "SetInfoText", "日本の" + lightvalue.ToString() + "%を明るくしました！"));
                 
                 if (Round == 0 && personalityIndex == (int)AchievementID.Scholar)//実績解放演出
@@ -335,8 +335,8 @@ public class GameState : MonoBehaviour {
             return;
         }
         long currentBestTime, currentTime;
-        currentBestTime = (long)(BestPlayTime[Hour] * 60 + BestPlayTime[Minute]);
-        currentTime     = (long)(RoundPlayTime[Hour] * 60 + RoundPlayTime[Minute]);
+        currentBestTime = BestPlayTime[Hour] * 60 + BestPlayTime[Minute];
+        currentTime     = RoundPlayTime[Hour] * 60 + RoundPlayTime[Minute];
 
         //時刻のアップデート
         if (currentTime < currentBestTime)

@@ -149,8 +149,7 @@ public class MessageManager : MonoBehaviour {
                 int roundIndex = DataManager.Instance().gameState.Round;
                 if (roundIndex > 2) 
                     roundIndex = 2;
-                int roundMessageIndex = MessageStageNum + roundIndex;
-                return roundMessageIndex;
+                return MessageStageNum + roundIndex;
             case 1:
                 //nowStageが地方を把握できないので雑。
                 if (nowStage == 0)

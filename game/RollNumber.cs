@@ -123,7 +123,7 @@ public class RollNumber : MonoBehaviour
                 break;
             case RollingState.Stop:
                 currentState = RollingState.Stop;
-                currentNumber = (int)this.nextNumber;
+                currentNumber = this.nextNumber;
                 break;
             default:
                 break;
@@ -152,7 +152,6 @@ public class RollNumber : MonoBehaviour
         int sign = rollSpeed < 0 ? -1 : 1;
 
         Vector3 currentPoint = NumbersParent.transform.localPosition;
-        float endPoint = this.endPoint;
 
         if (currentPoint.y*sign > endPoint*sign)
         {

@@ -70,8 +70,7 @@ public class SupportArea : MonoBehaviour {
 	
 	protected void setState(bool animstate)
 	{
-		bool isActive = animstate;
-		switch (isActive) {
+		switch (animstate) {
 		case true:
 			animator.SetBool ("isActive", true);
 			break;

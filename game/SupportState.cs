@@ -47,11 +47,7 @@ public class SupportState : MonoBehaviour {
 
 	public long CreateVoltage()
 	{
-		long voltage = DefineSupport.SupportVoltage[ID, Level - 1];
-
-		long nVoltage = voltage;
-
-		return nVoltage;
+		return DefineSupport.SupportVoltage[ID, Level - 1];
 	}
 
 	public void LevelUp()

@@ -8,8 +8,8 @@ public class CSVLoader  {
     private const string MessageRootPath = "Message/";//メッセージのRootPath
 
 	//メッセージのCSVをロードしてくる
-	public static string[] LoadMessage(string Root){
-		return getCSVLines(MessageRootPath + Root);
+	public static string[] LoadMessage(string fileName){
+		return getCSVLines(MessageRootPath + fileName);
 	}
 	
 	//Resources直下たどってCSVのTextDataをString化して1行ずつ配列に格納する

@@ -11,7 +11,7 @@ public class DataMenu : AbstractMenu {
 	private const int SecletNum = 15;
 	private const int Hour = 0;
 	private const int Minute = 1;
-	public static string[] PreFix = new string[]{
+	public static string[] Suffix = new string[]{
 		"W","回","分",
 		"W","W","W","W","W","W","W","W","W","W","回","回","回","分","分"};
 	public static string[] Titles = new string[]{
@@ -60,25 +60,25 @@ public class DataMenu : AbstractMenu {
 	public override void setUpMenu(MenuManager menuData){
 		int i = 0;
 		var SupportStage = DataManager.Instance().gameState.SupportStage;
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalScore.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalHeroTapNum.ToString () + PreFix[1];
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.RoundPlayTime[Hour].ToString () + "時間"+DataManager.Instance().gameState.RoundPlayTime[Minute].ToString () + PreFix[2];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalScore.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalHeroTapNum.ToString () + Suffix[1];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.RoundPlayTime[Hour].ToString () + "時間"+DataManager.Instance().gameState.RoundPlayTime[Minute].ToString () + Suffix[2];
 
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.HeroScore.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[0].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[1].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[2].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[3].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[4].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[5].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[6].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[7].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[8].TotalVoltage.ToString () + PreFix[0];
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalUFOTapNum.ToString () + PreFix[1];
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalPowerTapNum.ToString () + PreFix[1];
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.Round.ToString () + PreFix[1];
-		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalPlayTime[Hour].ToString () + "時間" +DataManager.Instance().gameState.TotalPlayTime[Minute].ToString () + PreFix[2];
-        DataLines[i++].DataText.text = DataManager.Instance().gameState.BestPlayTime[Hour] + "時間" + DataManager.Instance().gameState.BestPlayTime[Minute].ToString () + PreFix[2];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.HeroScore.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[0].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[1].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[2].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[3].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[4].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[5].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[6].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[7].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().supportManager.SupportStates[8].TotalVoltage.ToString () + Suffix[0];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalUFOTapNum.ToString () + Suffix[1];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalPowerTapNum.ToString () + Suffix[1];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.Round.ToString () + Suffix[1];
+		DataLines [i++].DataText.text = DataManager.Instance().gameState.TotalPlayTime[Hour].ToString () + "時間" +DataManager.Instance().gameState.TotalPlayTime[Minute].ToString () + Suffix[2];
+        DataLines[i++].DataText.text = DataManager.Instance().gameState.BestPlayTime[Hour] + "時間" + DataManager.Instance().gameState.BestPlayTime[Minute].ToString () + Suffix[2];
 
 
 

@@ -142,8 +142,8 @@ public class MessageManager : MonoBehaviour {
     /// <returns></returns>
     private int SelectMessageTable(int nowStage)
     {
-        int rangeMax = Random.Range(0,3);
-        switch(rangeMax)
+        int messageType = Random.Range(0,3);
+        switch(messageType)
         {
             case 0:
                 int roundIndex = DataManager.Instance().gameState.Round;

@@ -16,7 +16,7 @@ public class SupportDetailMenu : AbstractMenu {
 
 
 	public override void setUpMenu(MenuManager menuData){
-		showAchievmentDetail ();
+		showSupportDetail ();
 		scrool.verticalNormalizedPosition = 1;
 	}
 
@@ -31,7 +31,7 @@ public class SupportDetailMenu : AbstractMenu {
 			}
 		}
 	}
-	void showAchievmentDetail(){
+	void showSupportDetail(){
 		var supportData = DataManager.Instance().supportManager.SupportStates[SupportID];
 
 		SupportImage.sprite = SupportImages [SupportID];
